@@ -130,10 +130,9 @@ namespace ParticleEditor.UI
             scaleSlider.sliderTextField.padding = new XNAInterfaceComponents.Misc.Padding(5, 5, 2, 1);
             scaleSlider.minValue = 0.1f;
             scaleSlider.maxValue = 5;
-            // The listener is attached before currentValue is set, so any change notification
-            // raised by that assignment reaches the emitter with the starting value. Several
-            // sliders further down set currentValue before attaching, and their starting values go
-            // out only through what that setter does.
+            // The listener is attached before currentValue is set, so the change notification
+            // raised by that assignment reaches the emitter with the starting value. Every slider
+            // below that has a starting value does the same.
             scaleSlider.onSliderValueChangedListeners += OnParticleScaleChanged;
             scaleSlider.currentValue = 1f;
             scaleRandomnessLbl = new XNALabel(this, new Rectangle(180, 70, 100, 20), "Scale randomness:");
@@ -250,8 +249,8 @@ namespace ParticleEditor.UI
             // minimum of 1 keeps the emitter from getting a zero rate.
             ticksPerSecondSlider.minValue = 1;
             ticksPerSecondSlider.maxValue = 1000;
-            ticksPerSecondSlider.currentValue = 60;
             ticksPerSecondSlider.onSliderValueChangedListeners += OnTicksPerSecondChanged;
+            ticksPerSecondSlider.currentValue = 60;
 
             particlesPerTickLbl = new XNALabel(this, new Rectangle(180, 420, 120, 20), "Particles per tick:");
             particlesPerTickSlider = new XNASlider(this, new Rectangle(180, 440, 100, 20));
@@ -259,24 +258,24 @@ namespace ParticleEditor.UI
             // The same truncation applies here, so 1.99 particles per tick becomes 1.
             particlesPerTickSlider.minValue = 1;
             particlesPerTickSlider.maxValue = 1000;
-            particlesPerTickSlider.currentValue = 1;
             particlesPerTickSlider.onSliderValueChangedListeners += OnParticlesPerTickChanged;
+            particlesPerTickSlider.currentValue = 1;
 
             particleGravityLbl = new XNALabel(this, new Rectangle(5, 470, 120, 20), "Gravity:");
             particleGravitySlider = new XNASlider(this, new Rectangle(5, 490, 100, 20));
             particleGravitySlider.sliderTextField.padding = new XNAInterfaceComponents.Misc.Padding(5, 5, 2, 1);
             particleGravitySlider.minValue = -3;
             particleGravitySlider.maxValue = 3;
-            particleGravitySlider.currentValue = 0;
             particleGravitySlider.onSliderValueChangedListeners += OnParticleGravityChanged;
+            particleGravitySlider.currentValue = 0;
 
             particleTerminalVelocityLbl = new XNALabel(this, new Rectangle(180, 470, 120, 20), "Terminal Velocity:");
             particleTerminalVelocitySlider = new XNASlider(this, new Rectangle(180, 490, 100, 20));
             particleTerminalVelocitySlider.sliderTextField.padding = new XNAInterfaceComponents.Misc.Padding(5, 5, 2, 1);
             particleTerminalVelocitySlider.minValue = -20;
             particleTerminalVelocitySlider.maxValue = 20;
-            particleTerminalVelocitySlider.currentValue = 10;
             particleTerminalVelocitySlider.onSliderValueChangedListeners += OnParticleTerminalVelocityChanged;
+            particleTerminalVelocitySlider.currentValue = 10;
 
             backgroundColorLbl = new XNALabel(this, new Rectangle(5, 520, 120, 20), "Background color:");
             backgroundColorDropDown = new XNADropdown(this, new Rectangle(5, 540, 120, 30));
