@@ -2,6 +2,7 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using ParticleEditor.UI;
+using XNAInterfaceComponents.ChildComponents;
 using Xunit;
 
 namespace ParticleEditor.Tests
@@ -53,6 +54,15 @@ namespace ParticleEditor.Tests
             game = fixture.game;
             panel = game.optionsPanel;
             emitter = game.emitter;
+        }
+
+        /// <summary>
+        /// Sets a check box as a click leaves it, then calls its handler as the click does.
+        /// </summary>
+        private static void SetCheckBox(XNACheckBox box, bool selected, Action<XNACheckBox> handler)
+        {
+            box.selected = selected;
+            handler(box);
         }
 
         private static GameTime Elapsed(double ms)
@@ -228,17 +238,13 @@ namespace ParticleEditor.Tests
         public void FadeAccordingToLifespanAndInverse()
         {
             Particle particle = new Particle { lifespanMS = 100, ageMS = 25 };
-            panel.opacityFadeCheckbox.selected = false;
-            panel.OnLifespanFadeChanged(panel.opacityFadeCheckbox);
-            panel.inverseFadeCheckbox.selected = true;
-            panel.OnInverseFadeChanged(panel.inverseFadeCheckbox);
+            SetCheckBox(panel.opacityFadeCheckbox, false, panel.OnLifespanFadeChanged);
+            SetCheckBox(panel.inverseFadeCheckbox, true, panel.OnInverseFadeChanged);
             // The inverse box on its own changes nothing.
             Assert.Equal(1, emitter.GetOpacity(particle));
-            panel.opacityFadeCheckbox.selected = true;
-            panel.OnLifespanFadeChanged(panel.opacityFadeCheckbox);
+            SetCheckBox(panel.opacityFadeCheckbox, true, panel.OnLifespanFadeChanged);
             Assert.Equal(0.25f, emitter.GetOpacity(particle));
-            panel.inverseFadeCheckbox.selected = false;
-            panel.OnInverseFadeChanged(panel.inverseFadeCheckbox);
+            SetCheckBox(panel.inverseFadeCheckbox, false, panel.OnInverseFadeChanged);
             Assert.Equal(0.75f, emitter.GetOpacity(particle));
         }
 
@@ -246,16 +252,12 @@ namespace ParticleEditor.Tests
         public void ScaleAccordingToLifespanAndInverse()
         {
             Particle particle = new Particle { lifespanMS = 100, ageMS = 25, scale = 2 };
-            panel.scaleFadeCheckbox.selected = false;
-            panel.OnScaleFadeChanged(panel.scaleFadeCheckbox);
-            panel.inverseScaleCheckbox.selected = true;
-            panel.OnInverseScaleChanged(panel.inverseScaleCheckbox);
+            SetCheckBox(panel.scaleFadeCheckbox, false, panel.OnScaleFadeChanged);
+            SetCheckBox(panel.inverseScaleCheckbox, true, panel.OnInverseScaleChanged);
             Assert.Equal(2, emitter.GetScale(particle));
-            panel.scaleFadeCheckbox.selected = true;
-            panel.OnScaleFadeChanged(panel.scaleFadeCheckbox);
+            SetCheckBox(panel.scaleFadeCheckbox, true, panel.OnScaleFadeChanged);
             Assert.Equal(0.5f, emitter.GetScale(particle));
-            panel.inverseScaleCheckbox.selected = false;
-            panel.OnInverseScaleChanged(panel.inverseScaleCheckbox);
+            SetCheckBox(panel.inverseScaleCheckbox, false, panel.OnInverseScaleChanged);
             Assert.Equal(1.5f, emitter.GetScale(particle));
         }
     }
