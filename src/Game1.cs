@@ -11,9 +11,9 @@ namespace ParticleEditor
     public class Game1 : Game
     {
         private static Game1 instance;
+        private SpriteBatch spriteBatch;
 
         public GraphicsDeviceManager graphics { get; set; }
-        public SpriteBatch spriteBatch { get; set; }
         public Color backgroundColor { get; set; }
         public ParticleEmitter emitter { get; set; }
         public ParticleOptionsPanel optionsPanel { get; set; }
