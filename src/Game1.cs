@@ -32,7 +32,8 @@ namespace ParticleEditor
             Content.RootDirectory = "Content";
             IsMouseVisible = true;
             // In the middle of the preview area, right of the 350-pixel panel.
-            emitter = new ParticleEmitter(new Vector2(350 + (1280 - 350) / 2, 720 / 2));
+            emitter = new ParticleEmitter(new Vector2(350 + (graphics.PreferredBackBufferWidth - 350) / 2,
+                graphics.PreferredBackBufferHeight / 2));
         }
 
         protected override void LoadContent()

@@ -36,12 +36,19 @@ namespace XNAInterfaceComponents.AbstractComponents
         }
 
         /// <summary>
+        /// True on the frame the left button goes down.
+        /// </summary>
+        public static bool IsPressed(MouseState mouse, MouseState previousMouse)
+        {
+            return mouse.LeftButton == ButtonState.Pressed && previousMouse.LeftButton == ButtonState.Released;
+        }
+
+        /// <summary>
         /// True on the frame the left button goes down over this component.
         /// </summary>
         public bool IsClicked(MouseState mouse, MouseState previousMouse)
         {
-            return mouse.LeftButton == ButtonState.Pressed && previousMouse.LeftButton == ButtonState.Released &&
-                GetScreenBounds().Contains(mouse.Position);
+            return IsPressed(mouse, previousMouse) && GetScreenBounds().Contains(mouse.Position);
         }
 
         public virtual void Update(MouseState mouse, MouseState previousMouse)

@@ -141,7 +141,7 @@ namespace XNAInterfaceComponents.ParentComponents
                     openDropdown = this;
                 return;
             }
-            if (mouse.LeftButton != ButtonState.Pressed || previousMouse.LeftButton != ButtonState.Released)
+            if (!IsPressed(mouse, previousMouse))
                 return;
             openDropdown = null;
             for (int i = 1; i < children.Count; i++)
