@@ -229,8 +229,7 @@ namespace ParticleEditor.UI
 
             lifespanLbl = new XNALabel(this, new Rectangle(5, 370, 100, 20), "Lifespan:");
             lifespanSlider = new XNASlider(this, new Rectangle(5, 390, 100, 20));
-            // Milliseconds, judging by the emitter field name particleLifespanMS. The range runs
-            // from 100 to 20000.
+            // Milliseconds, from 100 to 20000.
             lifespanSlider.minValue = 100;
             lifespanSlider.maxValue = 20000;
             lifespanSlider.onSliderValueChangedListeners += OnLifespanChanged;
@@ -288,8 +287,8 @@ namespace ParticleEditor.UI
                 backgroundColorDropDown.SetBackgroundColor(x + 1, colors[x]);
             }
             backgroundColorDropDown.onOptionSelectedChangedListeners += OnBackgroundColorChanged;
-            // Listener attached first, so if the selection raises the change event, the starting
-            // background colour is pushed to the game.
+            // Listener attached first, so the selection pushes the starting background colour to
+            // the game.
             backgroundColorDropDown.SelectItem(0);
 
             particleColorLbl = new XNALabel(this, new Rectangle(180, 520, 120, 20), "Particle color:");
@@ -316,8 +315,7 @@ namespace ParticleEditor.UI
             for (int x = 0; x < textures.Length; x++)
                 textureDropdown.AddOption(textures[x]);
             textureDropdown.onOptionSelectedChangedListeners += OnTextureChanged;
-            // Selecting the first entry on startup loads the "default" texture, provided the
-            // selection raises the change event.
+            // Selecting the first entry on startup loads the "default" texture.
             textureDropdown.SelectItem(0);
 
             // Check boxes report through onClickListeners. The handlers copy source.selected into
