@@ -40,7 +40,7 @@ namespace ParticleEditor
         {
             spriteBatch = new SpriteBatch(GraphicsDevice);
             FontManager.defaultFont = Content.Load<SpriteFont>("Fonts/Default");
-            optionsPanel = new ParticleOptionsPanel(new Rectangle(0, 0, 350, 720));
+            optionsPanel = new ParticleOptionsPanel(new Rectangle(0, 0, 350, graphics.PreferredBackBufferHeight));
         }
 
         protected override void Update(GameTime gameTime)
